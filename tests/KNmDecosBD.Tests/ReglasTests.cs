@@ -83,7 +83,8 @@ namespace KNmDecosBD.Tests
                 object salida;
                 string error;
                 Assert.Equal(1, decos.EjecutarSQL(new object[] { "UPDATE" }, out salida, out error));
-                Assert.Equal(new object[] { "ana", null, null, "SP" }, GenericDe(decos));
+                decos.Generic(new object[] { "SP" }, out salida);
+                Assert.Equal(new object[] { "ana", null, null, "SP" }, (object[])salida);
             }
         }
 
@@ -98,13 +99,6 @@ namespace KNmDecosBD.Tests
                 COMException e = Assert.Throws<COMException>(() => decos.EjecutarSQL(new object[] { "UPDATE" }, out salida, out error));
                 Assert.Equal("El usuario no es valido", e.Message);
             }
-        }
-
-        private static object[] GenericDe(KNmDecos decos)
-        {
-            object salida;
-            decos.Generic(new object[] { "SP" }, out salida);
-            return (object[])salida;
         }
     }
 }
