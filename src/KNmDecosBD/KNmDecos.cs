@@ -15,6 +15,7 @@ namespace KNmDecosBD
     {
         private ServiceReference.IKNmDecosWCF com;
         private String Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
+        private String TimeoutMessage = "El servidor no respondio a tiempo y pudo haber aplicado la operacion: verifiquela antes de repetirla";
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
@@ -96,19 +97,11 @@ namespace KNmDecosBD
                     return result;
                 }
             }
-            //Se captura la excepcion para reiniciar el servicio, una vez reiniciado se ejecuta nuevamente.
-            catch (System.TimeoutException)
+            //Se captura la excepcion para reiniciar el servicio; no se ejecuta nuevamente, pues el servidor pudo haberla aplicado, y se informa al cliente.
+            catch (System.TimeoutException e)
             {
                 InicializaServer();
-                object result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (result == null)
-                {
-                    return DBNull.Value;
-                }
-                else
-                {
-                    return result;
-                }
+                throw new System.Runtime.InteropServices.COMException(e.GetType().FullName + TimeoutMessage);
             }
                 catch(System.Exception ex)
                 {
@@ -693,15 +686,11 @@ namespace KNmDecosBD
                 pDataOUT = p_data_out;
                 return result;
             }
-            //Se captura la excepcion para reiniciar el servicio , una vez reiniciado se ejecuta nuevamente.
-            catch (System.TimeoutException)
+            //Se captura la excepcion para reiniciar el servicio; no se ejecuta nuevamente, pues el servidor pudo haberla aplicado, y se informa al cliente.
+            catch (System.TimeoutException e)
             {
                 InicializaServer();
-                object[] p_data_in = (object[])pDataIN;
-                object[] p_data_out;
-                int result = com.EjecutarSQL(p_data_in, out p_data_out, out pStError);
-                pDataOUT = p_data_out;
-                return result;
+                throw new System.Runtime.InteropServices.COMException(e.GetType().FullName + "  " + TimeoutMessage);
             }
             catch (System.Exception ex)
             {

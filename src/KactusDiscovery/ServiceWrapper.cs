@@ -3,7 +3,7 @@ using System.ServiceModel;
 namespace KactusDiscovery
 {
     /// <summary>
-    /// Crea el canal WCF (net.tcp, con sesion) hacia el servidor de aplicaciones de Kactus.
+    /// Crea el canal WCF (net.tcp, con sesion y seguridad de transporte) hacia el servidor de aplicaciones de Kactus.
     /// </summary>
     /// <typeparam name="T">Contrato del servicio.</typeparam>
     public class ServiceWrapper<T>
@@ -20,7 +20,7 @@ namespace KactusDiscovery
         /// <param name="valueB">Puerto del servidor.</param>
         public ServiceWrapper(string valueA, string valueB)
         {
-            ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None),
+            ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport),
                 new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/" + typeof(T).Name));
             Channel = factory.CreateChannel();
         }

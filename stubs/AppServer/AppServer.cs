@@ -26,7 +26,7 @@ namespace AppServer
             // El WCF de Mono ocupa un hilo del pool por sesion abierta: sin hilos de sobra, una sesion nueva puede quedar esperando.
             System.Threading.ThreadPool.SetMinThreads(64, 64);
             ServiceHost host = new ServiceHost(typeof(ServidorKactus));
-            host.AddServiceEndpoint(typeof(IKNmDecosWCF), new NetTcpBinding(SecurityMode.None),
+            host.AddServiceEndpoint(typeof(IKNmDecosWCF), new NetTcpBinding(SecurityMode.Transport),
                 "net.tcp://127.0.0.1:" + puerto + "/IKNmDecosWCF");
             host.Open();
             return host;

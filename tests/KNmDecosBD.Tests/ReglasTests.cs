@@ -79,10 +79,14 @@ namespace KNmDecosBD.Tests
                 object parametros = "";
                 int registros;
                 decos.AS_GetRecords("SinRegistros", -1, out registros, 0, "", ref parametros, ref ownerData);
+                // En Mono la primera llamada sobre la sesion caida da TimeoutException: una escritura sin respuesta
+                // a tiempo reabre la sesion pero no se repite, pues el servidor pudo haberla aplicado.
                 servidor.Reiniciar();
                 object salida;
                 string error;
-                Assert.Equal(1, decos.EjecutarSQL(new object[] { "UPDATE" }, out salida, out error));
+                Assert.Contains("TimeoutException", Assert.Throws<COMException>(() => decos.EjecutarSQL(new object[] { "UPDATE" }, out salida, out error)).Message);
+                servidor.Reiniciar();
+                Assert.Contains("TimeoutException", Assert.Throws<COMException>(() => decos.AS_ApplyUpdates("P19", new byte[] { 1 }, -1, out registros, ref ownerData)).Message);
                 decos.Generic(new object[] { "SP" }, out salida);
                 Assert.Equal(new object[] { "ana", null, null, "SP" }, (object[])salida);
             }
