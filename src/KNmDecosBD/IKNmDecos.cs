@@ -14,8 +14,8 @@ namespace KNmDecosBD
         /// <summary>
         /// Redirige la IP del servidor.
         /// </summary>
-        /// <param name="valueA">IP del servidor</param>
-        void Set_Appserver(string valueA, string valueB);
+        /// <param name="ip">IP del servidor</param>
+        void Set_Appserver(string ip, string puerto);
         int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
         int Generic(object pDataIN, out object pDataOUT);
         DateTime BuscarFechaServidor();

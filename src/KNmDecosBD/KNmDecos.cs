@@ -19,8 +19,8 @@ namespace KNmDecosBD
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
-        private string g_valueA;
-        private string g_valueB;
+        private string g_ip;
+        private string g_puerto;
 
         public KNmDecos()
         {
@@ -28,7 +28,7 @@ namespace KNmDecosBD
 
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_ip, g_puerto);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
             {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
@@ -37,14 +37,14 @@ namespace KNmDecosBD
 
         /// <summary> 
         /// Inicializacion de conexion con el WCF.
-        /// <param name="valueA">Ip del servidor que se desea conectar.</param>
+        /// <param name="ip">Ip del servidor que se desea conectar.</param>
         /// </summary>
-        public void Set_Appserver(string valueA,string valueB)
+        public void Set_Appserver(string ip,string puerto)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_ip = ip;
+            g_puerto = puerto;
 
-            com = new KactusDiscovery.ServiceWrapper<KNmDecosBD.ServiceReference.IKNmDecosWCF>(valueA, valueB).Channel;
+            com = new KactusDiscovery.ServiceWrapper<KNmDecosBD.ServiceReference.IKNmDecosWCF>(ip, puerto).Channel;
         }
         #region IAppServer Members
 

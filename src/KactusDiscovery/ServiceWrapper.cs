@@ -16,12 +16,12 @@ namespace KactusDiscovery
         /// <summary>
         /// Arma el canal sin archivo de configuracion: un COM DLL no lo tiene.
         /// </summary>
-        /// <param name="valueA">IP del servidor.</param>
-        /// <param name="valueB">Puerto del servidor.</param>
-        public ServiceWrapper(string valueA, string valueB)
+        /// <param name="ip">IP del servidor.</param>
+        /// <param name="puerto">Puerto del servidor.</param>
+        public ServiceWrapper(string ip, string puerto)
         {
             ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport),
-                new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/" + typeof(T).Name));
+                new EndpointAddress("net.tcp://" + ip + ":" + puerto + "/" + typeof(T).Name));
             Channel = factory.CreateChannel();
         }
     }
