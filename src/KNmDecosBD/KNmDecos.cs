@@ -411,14 +411,14 @@ namespace KNmDecosBD
             //Se captura la excepcion y se devuelve el error
             catch (System.ServiceModel.CommunicationException e)
             {
-                p_data_out = (object)0;
+                p_data_out = 0;
                 p_txtError = e.Message;
                 return 0;
             }
             //Se captura la excepcion y se devuelve el error
             catch (System.TimeoutException e)
             {
-                p_data_out = (object)0;
+                p_data_out = 0;
                 p_txtError = e.Message;
                 return 0;
             }
@@ -592,8 +592,7 @@ namespace KNmDecosBD
             try
             {
                 object[] p_data_in = (object[])pDataIN;
-                int result = com.GenerarRMT(p_data_in);
-                return result;
+                return com.GenerarRMT(p_data_in);
             }
             // A pesar de realizar las acciones anteriores, el hecho de no estar conectado a la base de datos según el mensaje 
             // que devuelve el catch acarreando el contexto de la variable que se analize
@@ -725,14 +724,14 @@ namespace KNmDecosBD
             //Se captura la excepcion y se devuelve el error
             catch (System.ServiceModel.CommunicationException e)
             {
-                pDataOut = (object)0;
+                pDataOut = 0;
                 pStError = e.Message;
                 return 0;
             }
             //Se captura la excepcion y se devuelve el error
             catch (System.TimeoutException e)
             {
-                pDataOut = (object)0;
+                pDataOut = 0;
                 pStError = e.Message;
                 return 0;
             }
