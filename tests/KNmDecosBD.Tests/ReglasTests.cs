@@ -5,7 +5,7 @@ using Xunit;
 
 namespace KNmDecosBD.Tests
 {
-    // Reglas y caminos de error en que descansan los trabajos.
+    // Reglas y caminos de error en que descansan las llamadas.
     public class ReglasTests : IClassFixture<ServidorReglas>
     {
         private readonly ServidorReglas servidor;
@@ -37,7 +37,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 20
+        [Fact]
         public void SinLogin_LaFallaDelServidorLlegaComoCOMException()
         {
             using (KNmDecos decos = servidor.Conectar(null))
@@ -69,8 +69,8 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 19
-        public void SesionCaida_SeReconectaConElMismoLoginYRepiteLaLlamada()
+        [Fact]
+        public void SesionCaida_SeReconectaConElMismoLoginYSoloRepiteLasLecturas()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
             {
@@ -92,7 +92,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 19
+        [Fact]
         public void SesionCaida_ConLoginRechazadoDaCOMExceptionConSuTexto()
         {
             using (KNmDecos decos = servidor.Conectar(""))

@@ -58,6 +58,6 @@ namespace KNmDecosBD.Tests
         }
     }
 
-    public class ServidorTrabajos : Servidor { public ServidorTrabajos() : base(18931) { } }
+    public class ServidorLlamadas : Servidor { public ServidorLlamadas() : base(18931) { } }
     public class ServidorReglas : Servidor { public ServidorReglas() : base(18932) { } }
 }

@@ -6,17 +6,17 @@ using Xunit;
 
 namespace KNmDecosBD.Tests
 {
-    // Una prueba corta por trabajo de ../shared/JOBS.md, a traves de KNmDecos y el stand-in.
-    public class TrabajosTests : IClassFixture<ServidorTrabajos>
+    // Una prueba corta por cada llamada de un cliente COM, a traves de KNmDecos y el stand-in.
+    public class LlamadasTests : IClassFixture<ServidorLlamadas>
     {
-        private readonly ServidorTrabajos servidor;
+        private readonly ServidorLlamadas servidor;
 
-        public TrabajosTests(ServidorTrabajos servidor)
+        public LlamadasTests(ServidorLlamadas servidor)
         {
             this.servidor = servidor;
         }
 
-        [Fact] // 1
+        [Fact]
         public void Set_Appserver_AbreElCanalYElLoginDevuelveElUsuario()
         {
             using (KNmDecos decos = new KNmDecos())
@@ -30,7 +30,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 2
+        [Fact]
         public void ProgramLogin_RechazadoDevuelveElCodigoYElTexto()
         {
             using (KNmDecos decos = servidor.Conectar(null))
@@ -42,7 +42,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 3 y 4
+        [Fact]
         public void AS_ApplyUpdates_Y_AS_GetRecords_GuardanYLeenLosPaquetes()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -63,7 +63,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 5
+        [Fact]
         public void AS_DataRequest_DevuelveElNumeroDeItems()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -72,7 +72,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 6
+        [Fact]
         public void AS_GetProviderNames_ListaLosProveedoresConRegistros()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -84,7 +84,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 7 y 8
+        [Fact]
         public void AS_GetParams_Y_AS_RowRequest_DevuelvenLoEnviado()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -96,7 +96,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 9
+        [Fact]
         public void AS_Execute_DevuelveOwnerData()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -109,7 +109,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 10, 12 y 15
+        [Fact]
         public void Generic_VeLaEmpresaYElProgramaAsignados()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -122,7 +122,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 11
+        [Fact]
         public void BuscarFechaServidor_DevuelveElRelojDelServidor()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -131,7 +131,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 13 y 14
+        [Fact]
         public void BuscarPathProgramaArreglo_Y_GenerarRMT_UsanLoEnviado()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -143,7 +143,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 16, 17 y 18
+        [Fact]
         public void EjecutarSQL_Procesar_Y_Progreso_DevuelvenLosItems()
         {
             using (KNmDecos decos = servidor.Conectar("ana"))
@@ -160,7 +160,7 @@ namespace KNmDecosBD.Tests
             }
         }
 
-        [Fact] // 21
+        [Fact]
         public void Dispose_CierraElCanal()
         {
             KNmDecos decos = servidor.Conectar("ana");
